@@ -1,0 +1,10 @@
+using FrameWork.Logic.AttributeAndComponent;
+using UnityEngine;
+using hcore;
+using Pathfinding.RVO;
+namespace ItemManagers
+{
+    class ItemUnknown : Item
+    {
+    }
+}
