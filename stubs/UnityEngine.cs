@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -24,6 +25,9 @@ namespace UnityEngine
         }
 
         public static implicit operator bool(Object obj) { return !ReferenceEquals(obj, null); }
+
+        /// <summary>Every live behaviour of the type (Unity's FindObjectsOfType, inactive ones included).</summary>
+        public static T[] FindAll<T>() where T : MonoBehaviour { return Loop.Behaviours.OfType<T>().ToArray(); }
     }
 
     public class GameObject : Object
@@ -318,6 +322,11 @@ namespace UnityEngine
             var c = transform.position;
             return new Vector3(Screen.width / 2f + (p.x - c.x) * pixelsPerUnit, Screen.height / 2f + (p.y - c.y) * pixelsPerUnit, p.z - c.z);
         }
+    }
+
+    public static class Mathf
+    {
+        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
     }
 
     public static class Screen

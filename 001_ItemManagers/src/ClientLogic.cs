@@ -20,6 +20,7 @@ public class ClientLogic {
             string[] param_list = cmd.Split(' ');
             if (param_list[0] == "login") {
                 if (param_list.Length != 3) { _onProcessed("参数错误!"); return; }
+                _loginCheck(param_list[1], null, param_list[2]);
             }
             else if (param_list[0] == "close") {
                 if (Role.Instance != null) {
@@ -330,10 +331,10 @@ public class ClientLogic {
     }
     private static LoginProxy _loginProxy;
 
-    private static void _loginCheck(string loginname, System.Action callback) {
+    private static void _loginCheck(string loginname, System.Action callback, string code = "123456") {
         // Step one is a verify-code login for the account: the first delegate logs the returned
         // code, and the second continues with the open id and key.
-        DranetixLoginInterface.LoginByVerifyCode(loginname, "123456", "", delegate (int ret) {
+        DranetixLoginInterface.LoginByVerifyCode(loginname, code, "", delegate (int ret) {
             _onProcessed("oauth login " + loginname + " ret:" + ret);
         }, delegate (string openid, string openkey, bool verifiycard) {
 
@@ -373,6 +374,7 @@ public class ClientLogic {
                                     // The role proxy takes over the hall's session before
                                     // postLogin, and only then does the chain callback run.
                                     playerProxy.SetSession(hall.GetSession());
+                                    Singleton<LoginLogic>.instance.InitRole(playerProxy, loginData, roleId, newLineId);
                                     playerProxy.postLogin();
 
                                     if (callback != null) {

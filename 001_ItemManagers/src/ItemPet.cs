@@ -16,7 +16,7 @@ public class ItemPet : Item
 
     public int level
     {
-        get { return Packet.LoadPacket(petData.attrData).Get<int>(AttributeTypeDef.Level); }
+        get { return Packet.LoadPacket(petData.attrData).Get<int>((int)AttributeType.Level); }
     }
 
     public bool die
@@ -24,7 +24,7 @@ public class ItemPet : Item
         get
         {
             byte v = 0;
-            return Packet.LoadPacket(petData.attrData).Get<byte>(AttributeTypeDef.Die, ref v) && v == 1;
+            return Packet.LoadPacket(petData.attrData).Get<byte>((int)AttributeType.Die, ref v) && v == 1;
         }
     }
 
