@@ -297,6 +297,11 @@ namespace hcore
             return o;
         }
 
+        static readonly global::System.Text.Json.JsonSerializerOptions jsonText = new global::System.Text.Json.JsonSerializerOptions
+        {
+            Encoder = global::System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping
+        };
+
         /// <summary>JSON text of an object's public fields.</summary>
         public static string ToJson(Type t, object v)
         {
@@ -309,7 +314,7 @@ namespace hcore
         {
             if (v == null) { sb.Append("null"); return; }
             t = v.GetType();
-            if (t == typeof(string) || t.IsEnum) { sb.Append(global::System.Text.Json.JsonSerializer.Serialize(v.ToString())); return; }
+            if (t == typeof(string) || t.IsEnum) { sb.Append(global::System.Text.Json.JsonSerializer.Serialize(v.ToString(), jsonText)); return; }
             if (t == typeof(bool)) { sb.Append((bool)v ? "true" : "false"); return; }
             if (t.IsPrimitive) { sb.Append(Convert.ToString(v, CultureInfo.InvariantCulture)); return; }
             if (t == typeof(NetBuffer)) { sb.Append('"').Append(Convert.ToBase64String(((NetBuffer)v).ToArray())).Append('"'); return; }
@@ -321,7 +326,7 @@ namespace hcore
                 {
                     if (!first) sb.Append(',');
                     first = false;
-                    sb.Append(global::System.Text.Json.JsonSerializer.Serialize(Convert.ToString(e.Key, CultureInfo.InvariantCulture))).Append(':');
+                    sb.Append(global::System.Text.Json.JsonSerializer.Serialize(Convert.ToString(e.Key, CultureInfo.InvariantCulture), jsonText)).Append(':');
                     Json(sb, typeof(object), e.Value);
                 }
                 sb.Append('}');

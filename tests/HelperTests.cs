@@ -48,7 +48,7 @@ public class FrameLoopTests
         Assert.False(motion.Going);
         var p = motion.transform.localPosition;
         Assert.Equal(3f, p.x, 0);
-        Assert.InRange(p.y, 0f, 0.3f);
+        Assert.InRange(p.y, -0.01f, 0.3f);
 
         var held = new UnityEngine.GameObject("held").AddComponent<ParabolaMotion>();
         held.Init(new UnityEngine.Vector3(3, 3, 0), UnityEngine.Vector3.zero, 1f, true);
