@@ -55,8 +55,9 @@ public static class World
     public static Role Login(string account)
     {
         Start();
+        Role before = Role.Instance;
         ClientLogic.HandleCommand("login " + account + " 123456");
-        Until(() => Role.Instance != null && Role.Instance.Name == account && RoleGame.Instance != null);
+        Until(() => Role.Instance != before && Role.Instance.Name == account);
         return Role.Instance;
     }
 
