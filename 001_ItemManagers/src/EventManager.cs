@@ -1,7 +1,7 @@
 /*
- * Game events: EventManager keeps the handlers of each event class and calls them, in the order
- * they registered, when an event of that class is dispatched. The E_* classes below are the events
- * the logic and screens raise and handle.
+ * Game events: EventManager keeps the handlers of each event class in a MessageDispatcher and
+ * calls them, in the order they registered, when an event of that class is dispatched. The E_*
+ * classes below are the events the logic and screens raise and handle.
  */
 using System;
 using System.Collections.Generic;
@@ -9,39 +9,21 @@ using hcore;
 
 public static class EventManager
 {
-    private static Dictionary<Type, List<Delegate>> s_handlers = new Dictionary<Type, List<Delegate>>();
+    private static MessageDispatcher s_dispatcher = new MessageDispatcher();
 
     public static void RegisterEventHandler<T>(Action<T> handler)
     {
-        List<Delegate> list;
-        if (!s_handlers.TryGetValue(typeof(T), out list))
-        {
-            list = new List<Delegate>();
-            s_handlers[typeof(T)] = list;
-        }
-        list.Add(handler);
+        s_dispatcher.Register(handler);
     }
 
     public static void RemoveEventHandler<T>(Action<T> handler)
     {
-        List<Delegate> list;
-        if (s_handlers.TryGetValue(typeof(T), out list))
-        {
-            list.Remove(handler);
-        }
+        s_dispatcher.Remove(handler);
     }
 
     public static void DispatchEvent<T>(T evt)
     {
-        List<Delegate> list;
-        if (!s_handlers.TryGetValue(typeof(T), out list))
-        {
-            return;
-        }
-        foreach (Delegate handler in list.ToArray())
-        {
-            ((Action<T>)handler)(evt);
-        }
+        s_dispatcher.Dispatch(evt);
     }
 }
 

@@ -23,6 +23,15 @@ public class MessageDispatcher
         list.Add(handler);
     }
 
+    public void Remove<T>(Action<T> handler)
+    {
+        List<Delegate> list;
+        if (m_handlers.TryGetValue(typeof(T), out list))
+        {
+            list.Remove(handler);
+        }
+    }
+
     public void Dispatch<T>(T msg)
     {
         List<Delegate> list;
