@@ -19,7 +19,7 @@ public class DataTests
         Assert.Equal(8.5f, Table_Item.getById(207100001).tableVehicle.Speed);
         Assert.Equal(10, Table_ItemLogic.getByItemId(100000002).Param);
         Assert.Null(Table_ItemLogic.getByItemId(101000001));
-        Assert.Equal(3, Table_Vip.getById(2).DailyChallengeCountAddition + 1);
+        Assert.Equal(2, Table_Vip.getById(2).DailyChallengeCountAddition);
     }
 
     [Fact]
