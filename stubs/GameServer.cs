@@ -272,6 +272,7 @@ public class GameServer : IServer
                 if (Table_Item.getById(int.Parse(p[1])) == null) throw Fail("no such item " + p[1]);
                 string code = Guid.NewGuid().ToString("N").Substring(0, 8);
                 exchangeCodes[code] = int.Parse(p[1]);
+                Console.WriteLine("[game-server] exchange code for item " + p[1] + ": " + code);
                 return code;
         }
         throw Fail("unknown command " + p[0]);
