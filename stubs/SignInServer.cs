@@ -1,10 +1,12 @@
 // Stand-in for the sign-in (oauth) service: a small HTTP server on 127.0.0.1 that keeps guest
-// and phone accounts, login codes and passwords in memory and answers GET requests with JSON
-// ({"error":0,...} or an error code). A requested login code is "sent" by writing it to the log.
-// Accounts named test<number> are the developer test accounts: they log in with the test code
-// given to the constructor. Not the real service: no SMS, no persistence.
+// and phone accounts with their passwords in the file accounts.txt in the folder named by the
+// setting GAME_SETTINGS_DIR (default ./settings), login codes in memory, and answers GET requests
+// with JSON ({"error":0,...} or an error code). A requested login code is "sent" by writing it to
+// the log. Accounts named test<number> are the developer test accounts: they log in with the test
+// code given to the constructor. Not the real service: no SMS.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -22,9 +24,17 @@ public class SignInServer
     readonly Random random = new Random();
     public readonly string url;
 
+    static string FilePath
+    {
+        get { return Path.Combine(Environment.GetEnvironmentVariable("GAME_SETTINGS_DIR") ?? "settings", "accounts.txt"); }
+    }
+
     public SignInServer(int port, string testCode)
     {
         this.testCode = testCode;
+        if (File.Exists(FilePath))
+            foreach (string[] f in File.ReadAllLines(FilePath).Select(l => l.Split('\t')).Where(f => f.Length == 5))
+                accounts[f[0]] = new Account { openId = f[0], openKey = f[1], phone = f[2] == "" ? null : f[2], pwd = f[3] == "" ? null : f[3], guest = f[4] == "1" };
         url = "http://127.0.0.1:" + port + "/oauth";
         listener.Prefixes.Add(url + "/");
         listener.Start();
@@ -32,6 +42,13 @@ public class SignInServer
     }
 
     public void Stop() { listener.Close(); }
+
+    /// <summary>Writes every account to accounts.txt, one tab-separated line each.</summary>
+    void Save()
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
+        File.WriteAllLines(FilePath, accounts.Values.Select(a => string.Join("\t", a.openId, a.openKey, a.phone, a.pwd, a.guest ? "1" : "0")));
+    }
 
     /// <summary>Whether the open key is the account's current one (asked by the game server).</summary>
     public bool Check(string openId, string openKey)
@@ -63,6 +80,7 @@ public class SignInServer
     Dictionary<string, object> Keys(Account a)
     {
         a.openKey = Guid.NewGuid().ToString("N");
+        Save();
         return new Dictionary<string, object> { { "error", 0 }, { "openid", a.openId }, { "openkey", a.openKey }, { "verifycard", false } };
     }
 
