@@ -100,6 +100,7 @@ public class DataTests
         Assert.Null(((ItemFitment)Make(9007, 301000001, 0, null)).pictureFitmentData);
         Assert.True(Assert.IsType<ItemCloth>(Make(9008, 205100001, 0, null)).IsSuit);
         Assert.Equal("ItemUnknown", Make(9009, 100000002, 0, null).GetType().Name);
+        Assert.Null(Make(9010, 555, 0, null));
         Assert.Contains("\"itemId\":401000001", itemPet.toString());
         RolePackage.Instance.updateItem(new ItemData { itemUuid = 9001, itemId = 401000001, count = 0 });
         Assert.Null(RolePackage.Instance.getItem(9001));

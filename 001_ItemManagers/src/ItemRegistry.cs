@@ -37,11 +37,11 @@ namespace ItemRegistry
             m_subTypeGroups[itemSubType] = group;
         }
 
-        /// <summary>An item of the kind its table row names, holding the data; ItemUnknown when no manager makes that kind.</summary>
+        /// <summary>An item of the kind its table row names, holding the data; ItemUnknown when no manager makes that kind, null when the id has no row.</summary>
         public Item CreateItem(ItemData data)
         {
-            Item item = Singleton<ItemFactoryManager>.instance.CreateItem(data.itemId) ?? new ItemUnknown();
-            item.init(data, null);
+            Item item = Singleton<ItemFactoryManager>.instance.CreateItem(data.itemId) ?? (Table_Item.getById(data.itemId) == null ? null : new ItemUnknown());
+            if (item != null) item.init(data, null);
             return item;
         }
     }

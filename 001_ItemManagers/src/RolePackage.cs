@@ -47,9 +47,9 @@ public class RolePackage : RoleComponent<RolePackage, RolePackageProxy>
         {
             item.update(data);
         }
-        else
+        else if ((item = Singleton<ItemRegistry.ItemManagerRegistry>.instance.CreateItem(data)) != null)
         {
-            m_items[data.itemUuid] = Singleton<ItemRegistry.ItemManagerRegistry>.instance.CreateItem(data);
+            m_items[data.itemUuid] = item;
         }
     }
 
