@@ -435,40 +435,7 @@ namespace UnityEngine.Video
     public class VideoPlayer : Behaviour { }
 }
 
+// Named by a using in DranetixLoginUtils; none of its types are called.
 namespace UnityEngine.Networking
 {
-    /// <summary>A GET request done with System.Net.Http.</summary>
-    public class UnityWebRequest
-    {
-        static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient();
-        readonly string url;
-        public DownloadHandlerBuffer downloadHandler;
-        public bool isDone;
-        public string error;
-
-        public UnityWebRequest(string url) { this.url = url; }
-
-        public void SendWebRequest()
-        {
-            client.GetAsync(url).ContinueWith(t =>
-            {
-                try
-                {
-                    var resp = t.Result;
-                    if (downloadHandler != null) downloadHandler.data = resp.Content.ReadAsByteArrayAsync().Result;
-                    if (!resp.IsSuccessStatusCode) error = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
-                }
-                catch (Exception e)
-                {
-                    error = (e.InnerException ?? e).Message;
-                }
-                isDone = true;
-            });
-        }
-    }
-
-    public class DownloadHandlerBuffer
-    {
-        public byte[] data;
-    }
 }

@@ -25,6 +25,7 @@ public class DataTests
     [Fact]
     public void MissingFilesAndBadRowsTakeTheErrorLog()
     {
+        World.Start();
         TextWriter old = Console.Error;
         var err = new StringWriter();
         Console.SetError(err);
@@ -32,6 +33,8 @@ public class DataTests
         {
             Assert.Empty(TableManager.ReadRows("NoSuchTable"));
             new Table_Vehicle().Load(new List<string> { "x", "", "", "" });
+            Assert.Empty(Table_AnimationCurve.AnimCurveIdMap);
+            Assert.Empty(Table_AnimationCurve.AnimCurveIdMap);
         }
         finally
         {
@@ -39,6 +42,12 @@ public class DataTests
         }
         Assert.Contains("load ./PublicTables/NoSuchTable.txt failed!", err.ToString());
         Assert.Contains("load ./PublicTables/Vehicle.txt :0failed!", err.ToString());
+        Assert.Single(err.ToString().Split('\n'), l => l.Contains("AnimationCurve.txt failed!"));
+        var reward = new Table_MagicTowerRankReward();
+        reward.Load(new List<string> { "r1", "", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10" });
+        Table_MagicTowerRankReward.Clear();
+        new Table_MagicTowerRankReward().Load(reward.Save());
+        Assert.Equal("10", Table_MagicTowerRankReward.getByRankRewardId("r1").getRewardItemCount_ByIndex(4));
         Assert.Equal("item/Item.txt", TableManager.PathOf("Item").Substring("PublicTables/".Length));
         Assert.StartsWith("ClientTables/", TableManager.PathOf("Guide"));
     }
@@ -96,6 +105,7 @@ public class DataTests
         var weapon = Assert.IsType<ItemWeapon>(Make(9004, 206100001, 3, new WeaponData { level = 4 }));
         Assert.Equal((4, (PlayerPartType)5), (weapon.level, weapon.PartType));
         Assert.Equal(9, Assert.IsType<ItemVehicle>(Make(9005, 207100001, (int)ItemCustomType.COMM_VEHICLE, new CarItemData { color = 9 })).carData.color);
+        Assert.Equal(3, ((ItemVehicle)Make(9005, 207100001, (int)ItemCustomType.COMM_VEHICLE, new CarItemData { color = 3 })).carData.color);
         Assert.Equal(90, Assert.IsType<ItemFitment>(Make(9006, 301000001, 1, new FitmentItemData { rotation = 90 })).fitmentData.rotation);
         Assert.Null(((ItemFitment)Make(9007, 301000001, 0, null)).pictureFitmentData);
         Assert.True(Assert.IsType<ItemCloth>(Make(9008, 205100001, 0, null)).IsSuit);
@@ -125,8 +135,9 @@ public class DataTests
         var info = new AvatarInfo(avatar) { DressingFlag = AvatarInfo.AvatarFlag.ADF_BearKid };
         Assert.Equal(2, info.items.Count);
         info.DressingFlag = AvatarInfo.AvatarFlag.ADF_SpringMonster;
-        Assert.Equal(AvatarInfo.AvatarFlag.ADF_Normal, info.DressingFlag);
-        Assert.Equal((int)AvatarInfo.AvatarFlag.ADF_SpringMonster, AvatarUtils.getAvatarFlagFromItemFlags(2));
+        Assert.Equal(AvatarInfo.AvatarFlag.ADF_SpringMonster, info.DressingFlag);
+        Assert.Equal((int)AvatarInfo.AvatarFlag.ADF_BearKid, AvatarUtils.getAvatarFlagFromItemFlags(2));
+        Assert.Equal((int)AvatarInfo.AvatarFlag.ADF_SpringMonster, AvatarUtils.getAvatarFlagFromItemFlags(1));
     }
 
     [Fact]

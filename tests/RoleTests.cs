@@ -34,8 +34,8 @@ public class RoleTests
         Assert.Contains("enter copy scene 3", Console("entercopy", "copy scene"));
         Assert.Contains("leave copy scene 3", Console("leavecopy", "copy scene"));
         Assert.Contains("创建房间成功!", Console("createroom 1 0 4 room true", "房间"));
-        Assert.Contains("离开房间成功!", Console("leaveroom x", "房间"));
-        Assert.Contains("离开房间失败!not in a room", Console("leaveroom x", "房间"));
+        Assert.Contains("离开房间成功!", Console("leaveroom", "房间"));
+        Assert.Contains("离开房间失败!not in a room", Console("leaveroom", "房间"));
         Assert.Contains("使用失败!", Console("useitem 100000002 1", "使用"));
         Console("god", "impacts");
         string impacts = null;

@@ -28,17 +28,7 @@ public class AvatarInfo {
             return (AvatarFlag)_avatar.dressingFlags;
         }
         set {
-            // When the stored value is exactly ADF_BearKid (2), any assignment resets it to
-            // ADF_Normal and the assigned value is dropped; otherwise the value is stored as its
-            // int.
-            if (_avatar.dressingFlags == (int)AvatarFlag.ADF_BearKid)
-            {
-                _avatar.dressingFlags = (int)AvatarFlag.ADF_Normal;
-            }
-            else
-            {
-                _avatar.dressingFlags = (int)value;
-            }
+            _avatar.dressingFlags = (int)value;
         }
     }
 

@@ -19,13 +19,16 @@ public static class AvatarUtils {
     }
 
     /// <summary>
-    /// Only the ADF_BearKid bit (2) is tested, and it yields ADF_SpringMonster (1): flags 3 gives
-    /// 1, and flags 1 gives 0.
+    /// The ADF_SpringMonster (1) and ADF_BearKid (2) bits carry over: flags 3 gives 3, and flags
+    /// 4 gives 0.
     /// </summary>
     public static int getAvatarFlagFromItemFlags(int flags) {
         int dressFlag = 0;
-        if ((flags & (int)AvatarInfo.AvatarFlag.ADF_BearKid) != 0) {
+        if ((flags & (int)AvatarInfo.AvatarFlag.ADF_SpringMonster) != 0) {
             dressFlag |= (int)AvatarInfo.AvatarFlag.ADF_SpringMonster;
+        }
+        if ((flags & (int)AvatarInfo.AvatarFlag.ADF_BearKid) != 0) {
+            dressFlag |= (int)AvatarInfo.AvatarFlag.ADF_BearKid;
         }
         return dressFlag;
     }

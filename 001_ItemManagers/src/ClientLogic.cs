@@ -241,7 +241,7 @@ public class ClientLogic {
 
             }
             else if (param_list[0] == "leaveroom") {
-                if (!_checkLogined(param_list, 2)) {
+                if (!_checkLogined(param_list)) {
                     return;
                 }
 
@@ -263,11 +263,14 @@ public class ClientLogic {
             }
             else if (param_list[0] == "useitem") {
                 // Two ints follow the command word; the current role is the target.
+                if (!_checkLogined(param_list, 3)) {
+                    return;
+                }
                 RolePackage.Instance.useItem(int.Parse(param_list[1]),int.Parse(param_list[2]),Role.Instance.Uuid, -1,-1,
                      delegate() {
                          _onProcessed("使用成功!");
                      }, delegate (runtime_exception e) {
-                         _onProcessed("使用失败!");
+                         _onProcessed("使用失败!" + e.what_);
                      });
             }
             else if (param_list[0] == "logintest") {
@@ -406,7 +409,9 @@ public class ClientLogic {
 
                             _onProcessed(" " + loginname + " create role success!");
                             loginImp(uuid);
-                        }, null);
+                        }, delegate (runtime_exception e) {
+                            _onProcessed(" " + loginname + " create role failed!" + Serializer.ToJson(e.GetType(), e));
+                        });
                 }
             };
 

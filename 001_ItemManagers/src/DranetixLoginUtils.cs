@@ -31,20 +31,21 @@ public class DranetixLoginUtils
     static void ThreadCallback(object obj)
     {
         var kv = (KeyValuePair<string, Action<string>>)obj;
-        var request = new UnityWebRequest(kv.Key);
-        request.downloadHandler = new DownloadHandlerBuffer();
-        request.SendWebRequest();
-        while (!request.isDone)
+        // UnityWebRequest may only be used on the main thread; this thread uses System.Net.
+        byte[] data = null;
+        string error = null;
+        using (var client = new System.Net.WebClient())
         {
-            Thread.Sleep(100);
+            try { data = client.DownloadData(kv.Key); }
+            catch (System.Net.WebException e) { error = e.Message; }
         }
-        if (string.IsNullOrEmpty(request.error))
-            kv.Value(Encoding.UTF8.GetString(request.downloadHandler.data));
+        if (string.IsNullOrEmpty(error))
+            kv.Value(Encoding.UTF8.GetString(data));
         else
         {
             var n = new JSONClass();
             n.Add("error", new JSONData("404"));
-            n.Add("error_description", new JSONData(request.error));
+            n.Add("error_description", new JSONData(error));
             kv.Value(n.ToString());
         }
     }

@@ -76,4 +76,12 @@ public class ItemFitment : Item
             return mColorFitmentData;
         }
     }
+
+    public override void update(ItemData data)
+    {
+        base.update(data);
+        mFitmentData = null;
+        mPictureFitmentData = null;
+        mColorFitmentData = null;
+    }
 }

@@ -27,6 +27,12 @@ public class ItemVehicle : Item
         }
     }
 
+    public override void update(ItemData data)
+    {
+        base.update(data);
+        mCarItemData = null;
+    }
+
     public static CarItemData GetCarData(Dictionary<int, NetBuffer> customDatas)
     {
         NetBuffer buffer;

@@ -1,8 +1,7 @@
 /*
  * Parses keyframe rows for animation curves and groups them into lists keyed by AnimCurveId, so
  * rows sharing an id form one list in file order. getListByAnimCurveId and the AnimCurveIdMap
- * property both invoke the registered load callback lazily, but under different conditions. The
- * method uses the s_bLoaded flag, while the property only checks whether the map is empty.
+ * property both invoke the registered load callback lazily, once, under the s_bLoaded flag.
  */
 using System;
 using System.Collections.Generic;
@@ -43,8 +42,8 @@ public class Table_AnimationCurve : Table
 
 
     /// <summary>
-    /// Unlike the other tables, this one drops a failing row silently, with no log. Ids may repeat
-    /// and each row is appended to its id's list. KeyframesIndex is stored but plays no part in the
+    /// A failing row is logged and left out. Ids may repeat and each row is appended to its id's
+    /// list. KeyframesIndex is stored but plays no part in the
     /// list order.
     /// </summary>
     public void Load(List<string> columns)
@@ -101,6 +100,7 @@ public class Table_AnimationCurve : Table
         }
         catch (System.Exception e)
         {
+            hcore.LogSystem<LogicLog>.Error("load ./PublicTables/AnimationCurve.txt :" + AnimCurveId + "failed!");
         }
     }
 
@@ -147,11 +147,9 @@ public class Table_AnimationCurve : Table
     {
         get
         {
-            // This check neither reads nor sets s_bLoaded. The callback runs whenever the map is
-            // empty, including after Clear or after a load that produced no rows. A later
-            // getListByAnimCurveId call still invokes the callback unless SetLoaded was called.
-            if (dicAnimCurveId.Count == 0 && null != LoadFileCB)
+            if (!s_bLoaded && null != LoadFileCB)
             {
+                s_bLoaded = true;
                 LoadFileCB();
             }
             return dicAnimCurveId;

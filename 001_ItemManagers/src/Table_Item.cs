@@ -1,8 +1,8 @@
 /*
  * Holds one parsed item row per instance and indexes every successfully loaded row in two static
  * maps: one by Id and one listing the rows for each Type. Rows enter the maps only through Load.
- * The static getters run the registered load callback once, guarded by mLoaded, while the TypeMap
- * property reloads whenever its map is empty. SetLoaded marks the table as loaded without running
+ * The static getters and the TypeMap property run the registered load callback once, guarded by
+ * mLoaded. SetLoaded marks the table as loaded without running
  * the callback, and Clear empties the maps but leaves mLoaded as it is, so once loaded the getters
  * do not reload after a Clear. Each row also looks up its cloth, fitment and vehicle rows lazily
  * by its own Id.
@@ -185,14 +185,10 @@ public class Table_Item : Table {
         }
     }
 
-    /// <summary>
-    /// This checks whether the map is empty rather than checking mLoaded, and it leaves mLoaded
-    /// unchanged. It can therefore run the callback again after Clear, or on every access while no
-    /// row is loaded.
-    /// </summary>
     public static Dictionary<int, List<Table_Item>> TypeMap {
         get {
-            if (mTypeMap.Count == 0 && LoadFileHandle != null) {
+            if (!mLoaded && LoadFileHandle != null) {
+                mLoaded = true;
                 LoadFileHandle();
             }
             return mTypeMap;

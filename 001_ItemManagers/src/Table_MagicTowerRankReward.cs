@@ -45,12 +45,13 @@ public class Table_MagicTowerRankReward : Table {
     }
     
     /// <summary>
-    /// Writes 11 columns: the id, then the five id and count pairs in slot order, without the
-    /// column that Load skips.
+    /// Writes 12 columns: the id, an empty column 1 where Load skips one, then the five id and
+    /// count pairs in slot order.
     /// </summary>
     public List<string> Save() {
         List<string> columns = new List<string>();
         columns.Add(RankRewardId);
+        columns.Add("");
         columns.Add(RewardItemId_[0]);
         columns.Add(RewardItemCount_[0]);
         columns.Add(RewardItemId_[1]);

@@ -1,9 +1,8 @@
 /*
  * Holds mission rows and indexes them three ways in static maps: by Id, in lists per Type and in
  * lists per ConditionId. Load parses a row and adds it to the maps in that order. The getters run
- * the registered load callback once, guarded by mLoaded, while the TypeMap and ConditionIdMap
- * properties reload whenever their own map is empty. Clear empties all three maps without
- * resetting mLoaded.
+ * the registered load callback once, guarded by mLoaded, as do the TypeMap and ConditionIdMap
+ * properties. Clear empties all three maps without resetting mLoaded.
  */
 using System;
 using System.Collections.Generic;
@@ -200,14 +199,10 @@ public class Table_Mission : Table {
         }
     }
 
-    /// <summary>
-    /// This checks whether the map is empty instead of checking mLoaded, and it leaves mLoaded
-    /// unchanged. It can therefore run the callback again after Clear, or on every access while no
-    /// row is loaded.
-    /// </summary>
     public static Dictionary<int, List<Table_Mission>> TypeMap {
         get {
-            if (mTypeMap.Count == 0 && LoadFileHandle != null) {
+            if (!mLoaded && LoadFileHandle != null) {
+                mLoaded = true;
                 LoadFileHandle();
             }
             return mTypeMap;
@@ -234,7 +229,8 @@ public class Table_Mission : Table {
 
     public static Dictionary<int, List<Table_Mission>> ConditionIdMap {
         get {
-            if (mConditionIdMap.Count == 0 && LoadFileHandle != null) {
+            if (!mLoaded && LoadFileHandle != null) {
+                mLoaded = true;
                 LoadFileHandle();
             }
             return mConditionIdMap;

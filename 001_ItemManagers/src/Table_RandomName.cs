@@ -28,6 +28,7 @@ public class Table_RandomName : Table
         }
         catch (Exception)
         {
+            LogSystem<LogicLog>.Error("load ./PublicTables/RandomName.txt :" + Type + "failed!");
         }
     }
 

@@ -77,6 +77,7 @@ public class Table_SceneObj : Table
         }
         catch (Exception)
         {
+            LogSystem<LogicLog>.Error("load ./PublicTables/SceneObj.txt :" + SceneId + "failed!");
         }
     }
 
