@@ -339,7 +339,6 @@ namespace UnityEngine
     {
         public static float deltaTime = 1f / 30f;
         public static float time;
-        public static float fixedTime { get { return time; } }
     }
 
     public static class Random

@@ -26,6 +26,10 @@ public class ToolTests
         for (int i = 1; i < path.Count; i++)
             Assert.Equal(1, System.Math.Abs(path[i].x - path[i - 1].x) + System.Math.Abs(path[i].y - path[i - 1].y));
 
+        // the shortest way round a wall down column 2 and a block at (4, 0) takes 9 steps
+        var bend = Grid((x, y) => x == 2 && y >= 1 && y <= 6 || x == 4 && y == 0);
+        Assert.Equal(9, MagicTowerEditorUtils.FindingPath(bend, 0, 0, 3, 6).Count);
+
         var closed = Grid((x, y) => x == 5);
         Assert.Empty(MagicTowerEditorUtils.FindingPath(closed, 0, 0, 10, 0));
         Assert.NotEmpty(MagicTowerEditorUtils.GenerateAllRoads(grid, 0, 0, 10, 0));

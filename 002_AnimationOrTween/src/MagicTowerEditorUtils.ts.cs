@@ -75,13 +75,13 @@ public class MagicTowerEditorUtils
 		{
 			// get node who has the minimal f and h
 			var curNode = openSet[0];
-			// Switches to a node only when its fCost is no greater than the current pick's and its
-			// hCost is strictly lower.
+			// Switches to a node when its fCost is lower than the current pick's, or equal with a
+			// strictly lower hCost.
 			for(int i = 0, imax = openSet.Count; i < imax; ++i)
 			{
 				if(openSet[i].fCost <= curNode.fCost)
 				{
-					if(openSet[i].hCost < curNode.hCost)
+					if(openSet[i].fCost < curNode.fCost || openSet[i].hCost < curNode.hCost)
 					{	
 						curNode = openSet[i];
 					}

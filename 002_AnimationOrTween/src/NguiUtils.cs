@@ -41,12 +41,12 @@ public static class NguiUtils
                 && (i + 7) < ret.Length && ret[i + 7] == ']')
             {
                 // 简单的hex验证。
-                if ((('0' <= ret[i + 1] && ret[i + 1] <= '9') || ('A' <= ret[i + 1] && ret[i + 1] <= 'Z') || ('a' <= ret[i + 1] && ret[i + 1] <= 'z'))
-                    && (('0' <= ret[i + 2] && ret[i + 2] <= '9') || ('A' <= ret[i + 2] && ret[i + 2] <= 'Z') || ('a' <= ret[i + 2] && ret[i + 2] <= 'z'))
-                    && (('0' <= ret[i + 3] && ret[i + 3] <= '9') || ('A' <= ret[i + 3] && ret[i + 3] <= 'Z') || ('a' <= ret[i + 3] && ret[i + 3] <= 'z'))
-                    && (('0' <= ret[i + 4] && ret[i + 4] <= '9') || ('A' <= ret[i + 4] && ret[i + 4] <= 'Z') || ('a' <= ret[i + 4] && ret[i + 4] <= 'z'))
-                    && (('0' <= ret[i + 5] && ret[i + 5] <= '9') || ('A' <= ret[i + 5] && ret[i + 5] <= 'Z') || ('a' <= ret[i + 5] && ret[i + 5] <= 'z'))
-                    && (('0' <= ret[i + 6] && ret[i + 6] <= '9') || ('A' <= ret[i + 6] && ret[i + 6] <= 'Z') || ('a' <= ret[i + 6] && ret[i + 6] <= 'z')))
+                if ((('0' <= ret[i + 1] && ret[i + 1] <= '9') || ('A' <= ret[i + 1] && ret[i + 1] <= 'F') || ('a' <= ret[i + 1] && ret[i + 1] <= 'f'))
+                    && (('0' <= ret[i + 2] && ret[i + 2] <= '9') || ('A' <= ret[i + 2] && ret[i + 2] <= 'F') || ('a' <= ret[i + 2] && ret[i + 2] <= 'f'))
+                    && (('0' <= ret[i + 3] && ret[i + 3] <= '9') || ('A' <= ret[i + 3] && ret[i + 3] <= 'F') || ('a' <= ret[i + 3] && ret[i + 3] <= 'f'))
+                    && (('0' <= ret[i + 4] && ret[i + 4] <= '9') || ('A' <= ret[i + 4] && ret[i + 4] <= 'F') || ('a' <= ret[i + 4] && ret[i + 4] <= 'f'))
+                    && (('0' <= ret[i + 5] && ret[i + 5] <= '9') || ('A' <= ret[i + 5] && ret[i + 5] <= 'F') || ('a' <= ret[i + 5] && ret[i + 5] <= 'f'))
+                    && (('0' <= ret[i + 6] && ret[i + 6] <= '9') || ('A' <= ret[i + 6] && ret[i + 6] <= 'F') || ('a' <= ret[i + 6] && ret[i + 6] <= 'f')))
                 {
                     // 如果已经处于开始的状态，就替换结束范围。
                     if (startCount == 0)
@@ -71,14 +71,14 @@ public static class NguiUtils
             if (ret[i] == a_forcecolor_charToken_startIdentifier && (i + 9) < ret.Length && ret[i + 9] == ']')
             {
                 // 简单的hex验证。
-                if ((('0' <= ret[i + 1] && ret[i + 1] <= '9') || ('A' <= ret[i + 1] && ret[i + 1] <= 'Z') || ('a' <= ret[i + 1] && ret[i + 1] <= 'z'))
-                    && (('0' <= ret[i + 2] && ret[i + 2] <= '9') || ('A' <= ret[i + 2] && ret[i + 2] <= 'Z') || ('a' <= ret[i + 2] && ret[i + 2] <= 'z'))
-                    && (('0' <= ret[i + 3] && ret[i + 3] <= '9') || ('A' <= ret[i + 3] && ret[i + 3] <= 'Z') || ('a' <= ret[i + 3] && ret[i + 3] <= 'z'))
-                    && (('0' <= ret[i + 4] && ret[i + 4] <= '9') || ('A' <= ret[i + 4] && ret[i + 4] <= 'Z') || ('a' <= ret[i + 4] && ret[i + 4] <= 'z'))
-                    && (('0' <= ret[i + 5] && ret[i + 5] <= '9') || ('A' <= ret[i + 5] && ret[i + 5] <= 'Z') || ('a' <= ret[i + 5] && ret[i + 5] <= 'z'))
-                    && (('0' <= ret[i + 6] && ret[i + 6] <= '9') || ('A' <= ret[i + 6] && ret[i + 6] <= 'Z') || ('a' <= ret[i + 6] && ret[i + 6] <= 'z'))
-                    && (('0' <= ret[i + 7] && ret[i + 7] <= '9') || ('A' <= ret[i + 7] && ret[i + 7] <= 'Z') || ('a' <= ret[i + 7] && ret[i + 7] <= 'z'))
-                    && (('0' <= ret[i + 8] && ret[i + 8] <= '9') || ('A' <= ret[i + 8] && ret[i + 8] <= 'Z') || ('a' <= ret[i + 8] && ret[i + 8] <= 'z')))
+                if ((('0' <= ret[i + 1] && ret[i + 1] <= '9') || ('A' <= ret[i + 1] && ret[i + 1] <= 'F') || ('a' <= ret[i + 1] && ret[i + 1] <= 'f'))
+                    && (('0' <= ret[i + 2] && ret[i + 2] <= '9') || ('A' <= ret[i + 2] && ret[i + 2] <= 'F') || ('a' <= ret[i + 2] && ret[i + 2] <= 'f'))
+                    && (('0' <= ret[i + 3] && ret[i + 3] <= '9') || ('A' <= ret[i + 3] && ret[i + 3] <= 'F') || ('a' <= ret[i + 3] && ret[i + 3] <= 'f'))
+                    && (('0' <= ret[i + 4] && ret[i + 4] <= '9') || ('A' <= ret[i + 4] && ret[i + 4] <= 'F') || ('a' <= ret[i + 4] && ret[i + 4] <= 'f'))
+                    && (('0' <= ret[i + 5] && ret[i + 5] <= '9') || ('A' <= ret[i + 5] && ret[i + 5] <= 'F') || ('a' <= ret[i + 5] && ret[i + 5] <= 'f'))
+                    && (('0' <= ret[i + 6] && ret[i + 6] <= '9') || ('A' <= ret[i + 6] && ret[i + 6] <= 'F') || ('a' <= ret[i + 6] && ret[i + 6] <= 'f'))
+                    && (('0' <= ret[i + 7] && ret[i + 7] <= '9') || ('A' <= ret[i + 7] && ret[i + 7] <= 'F') || ('a' <= ret[i + 7] && ret[i + 7] <= 'f'))
+                    && (('0' <= ret[i + 8] && ret[i + 8] <= '9') || ('A' <= ret[i + 8] && ret[i + 8] <= 'F') || ('a' <= ret[i + 8] && ret[i + 8] <= 'f')))
                 {
                     // 如果已经处于开始的状态，就替换结束范围。
                     if (startCount == 0)
@@ -122,9 +122,9 @@ public static class NguiUtils
                 else
                 {
                     // In every other case the [-] is stepped over without inserting anything, and
-                    // the depth drops by one.
+                    // the depth drops by one unless no colour is open.
                     i += 2;
-                    --startCount;
+                    if (startCount > 0) --startCount;
                 }
             }
         }

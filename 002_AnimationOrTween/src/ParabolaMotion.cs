@@ -54,7 +54,7 @@ public class ParabolaMotion : MonoBehaviour
         {
             t = transform;
         }
-        if (Time.fixedTime - startTime <= motionTime)
+        if (Time.time - startTime <= motionTime)
         {
             // Position moves with the current velocity before the acceleration changes that
             // velocity for the next frame.
