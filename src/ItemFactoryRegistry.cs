@@ -1,6 +1,6 @@
 /*
- * Building one creates seven per-family registry objects; they are held only in locals, so
- * whatever work they do happens in their constructors.
+ * Building one creates seven per-family registry objects; none is kept, so whatever work they do
+ * happens in their constructors.
  */
 using hcore;
 
@@ -11,19 +11,19 @@ public class ItemFactoryRegistry {
 
     public ItemFactoryRegistry() {
         // 装饰品信息注册器
-        ClothItemRegistry cloth_reg = new ClothItemRegistry();
+        new ClothItemRegistry();
         // 金币钻石道具信息
-        MoneyItemRegistry money_reg = new MoneyItemRegistry();
+        new MoneyItemRegistry();
         // 鲜花道具信息
-        FlowerItemRegistry flower_reg = new FlowerItemRegistry();
+        new FlowerItemRegistry();
         // 公仔道具信息
-        GongziItemRegistry gongzi_reg = new GongziItemRegistry();
+        new GongziItemRegistry();
         // 游戏道具
-        GameItemRegistry game_reg = new GameItemRegistry();
+        new GameItemRegistry();
         // 性别卡道具信息
-        SexItemRegistry sex_reg = new SexItemRegistry();
+        new SexItemRegistry();
         // 泡泡泥道具信息
-        NjdjNianNianItemRegistry nnd_reg = new NjdjNianNianItemRegistry();
+        new NjdjNianNianItemRegistry();
 
     }
 }

@@ -19,8 +19,8 @@ namespace ItemFactoryManagement {
 
     class ItemFactoryManager : Singleton<ItemFactoryManager> {
         public ItemFactoryManager() {
-            // The registry is held only in a local, so only its construction matters.
-            ItemFactoryRegistry reg = new ItemFactoryRegistry();
+            // The registry is not kept, so only its construction matters.
+            new ItemFactoryRegistry();
         }
 
         /// <summary>
