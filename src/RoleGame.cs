@@ -253,13 +253,13 @@ public class RoleGame : IRoleComponent
             // Within the challenge limit, the total game count decides: at DailyMaxGameCount entry
             // is refused, from DailyGameCount up to that cap each entry costs diamonds, and below
             // DailyGameCount it is free.
-            int maxCount = 0;
-            this.gamesData.gameCounts.TryGetValue(gameType, out maxCount);
-            if (maxCount >= tg.DailyMaxGameCount)
+            int gameCount = 0;
+            this.gamesData.gameCounts.TryGetValue(gameType, out gameCount);
+            if (gameCount >= tg.DailyMaxGameCount)
             {
                 Utils.PopUpNotice("您今日在该种游戏玩法中挑战次数达到上限，请明天再来吧！");
             }
-            else if (maxCount >= tg.DailyGameCount)
+            else if (gameCount >= tg.DailyGameCount)
             {
                 int cost = tg.ChallengeUseDiamond;
                 LogicUtil.CheckUseDiamond("#866#" + cost, cost, checkCallback);
@@ -437,13 +437,13 @@ public class RoleGame : IRoleComponent
         }
         else
         {
-            int maxCount = 0;
-            this.gamesData.gameCounts.TryGetValue(curGameType, out maxCount);
-            if (maxCount >= tg.DailyMaxGameCount)
+            int gameCount = 0;
+            this.gamesData.gameCounts.TryGetValue(curGameType, out gameCount);
+            if (gameCount >= tg.DailyMaxGameCount)
             {
                 EventManager.DispatchEvent(new E_PopUpNotice("您今日在该种游戏玩法中挑战次数达到上限，请明天再来吧！", () => endGame(), true));
             }
-            else if (maxCount >= tg.DailyGameCount)
+            else if (gameCount >= tg.DailyGameCount)
             {
                 int cost = tg.ChallengeUseDiamond;
                 LogicUtil.CheckUseDiamond("#866#" + cost, cost, checkCallback, () => endGame());
@@ -499,13 +499,13 @@ public class RoleGame : IRoleComponent
         }
         else
         {
-            int maxCount = 0;
-            this.gamesData.gameCounts.TryGetValue(curGameType, out maxCount);
-            if (maxCount >= tg.DailyMaxGameCount)
+            int gameCount = 0;
+            this.gamesData.gameCounts.TryGetValue(curGameType, out gameCount);
+            if (gameCount >= tg.DailyMaxGameCount)
             {
                 EventManager.DispatchEvent(new E_PopUpNotice("您今日在该种游戏玩法中挑战次数达到上限，请明天再来吧！", () => endGame(), true));
             }
-            else if (maxCount >= tg.DailyGameCount)
+            else if (gameCount >= tg.DailyGameCount)
             {
                 int cost = tg.ChallengeUseDiamond;
                 LogicUtil.CheckUseDiamond("#866#" + cost, cost, checkCallback, () => endGame());
