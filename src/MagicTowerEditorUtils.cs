@@ -144,19 +144,19 @@ public class MagicTowerEditorUtils
 
     /// <summary>
     /// Octile distance: 14 per diagonal step and 10 per straight step. Example: a at (0,0) and b at
-    /// (3,1) give x1 3 and y1 1, so the result is 14*1 + 10*2 = 34.
+    /// (3,1) give dx 3 and dy 1, so the result is 14*1 + 10*2 = 34.
     /// </summary>
     static int getDistanceNodes(NodeItem a, NodeItem b)
     {
-    	var x1 = Math.Abs(a.x - b.x);
-		var y1 = Math.Abs(a.y - b.y);
+    	var dx = Math.Abs(a.x - b.x);
+		var dy = Math.Abs(a.y - b.y);
 
-		if(x1 > y1)
+		if(dx > dy)
 		{
-			return 14 * y1 + 10 * (x1 - y1);
+			return 14 * dy + 10 * (dx - dy);
 		}
 
-		return 14 * x1 + 10 * (y1 - x1);
+		return 14 * dx + 10 * (dy - dx);
     }
 
 
@@ -201,7 +201,6 @@ public class MagicTowerEditorUtils
     	var ret = new List<MagicTowerEditorItem>();
 
     	var startItem = GetItem(allItems, srcX, srcY);
-    	var endItem = GetItem(allItems, dstX, dstY);
     	ret.Add(startItem);
     	ret.AddRange(path);
 
