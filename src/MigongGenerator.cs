@@ -88,7 +88,7 @@ public class MigongGenerator
         while (TempNumber < MAXN)
         {
             int pX = u % MAZE_WIDTH, pY = u / MAZE_WIDTH;//保存x,y,方便后面计算
-            int _yu = -1;//标志是上下左右的哪一个
+            int dir = -1;//标志是上下左右的哪一个
 
             int time = 0;
             while (++time < 5)
@@ -96,14 +96,14 @@ public class MigongGenerator
                 int t = UnityEngine.Random.Range(0, 4);
 
                 int r = u + LabDPos[t];
-                int y = pX + LabDx[t], x = pY + LabDy[t];
+                int nx = pX + LabDx[t], ny = pY + LabDy[t];
 
-                if (x > -1 && y > -1 && y < MAZE_WIDTH && x < MAZE_HEIGHT && r >= 0 && r < MAXN && LabD[r] != 1)
+                if (ny > -1 && nx > -1 && nx < MAZE_WIDTH && ny < MAZE_HEIGHT && r >= 0 && r < MAXN && LabD[r] != 1)
                 {
                     LabD[r] = 1;//标记为已找到
                     LabG[++TempNumber] = r;
                     u = r;
-                    _yu = t;
+                    dir = t;
                     Matrix[2 * pX + 1 + LabDx[t], 2 * pY + 1 + LabDy[t]] = 2;
 
                     break;
@@ -114,7 +114,7 @@ public class MigongGenerator
                 }
             }
 
-            if (_yu < 0)
+            if (dir < 0)
             {
                 u = LabG[UnityEngine.Random.Range(0, TempNumber + 1)];
             }
