@@ -30,14 +30,14 @@ public static class NguiUtils
         // Depth of open colour tags: 0 means no [c] is open for the current run, 1 means the
         // outermost colour is open, and higher values mean nested colours.
         int startCount = 0;
-        char a_forcecolor_charToken_startIdentifier = '[';
+        char tagStart = '[';
         // Example: for "[FF0000]red[-] x", a [c] is inserted at i = 0 and i moves to 10, so ++i
         // lands on 11, just past the tag. The [-] then sits at index 14 and gets "[/c]" inserted
         // at 17, giving "[c][FF0000]red[-][/c] x".
         for (int i = 0; i < ret.Length; ++i)
         {
             // 开始检查[FFFFFF]的情况。
-            if (ret[i] == a_forcecolor_charToken_startIdentifier
+            if (ret[i] == tagStart
                 && (i + 7) < ret.Length && ret[i + 7] == ']')
             {
                 // 简单的hex验证。
@@ -68,7 +68,7 @@ public static class NguiUtils
                 }
             }
             // 开始检查[AABBCCDD]的情况。
-            if (ret[i] == a_forcecolor_charToken_startIdentifier && (i + 9) < ret.Length && ret[i + 9] == ']')
+            if (ret[i] == tagStart && (i + 9) < ret.Length && ret[i + 9] == ']')
             {
                 // 简单的hex验证。
                 if ((('0' <= ret[i + 1] && ret[i + 1] <= '9') || ('A' <= ret[i + 1] && ret[i + 1] <= 'F') || ('a' <= ret[i + 1] && ret[i + 1] <= 'f'))
@@ -98,7 +98,7 @@ public static class NguiUtils
             }
 
             // 是否是结束范围。
-            if (ret[i] == a_forcecolor_charToken_startIdentifier && (i + 2) < ret.Length
+            if (ret[i] == tagStart && (i + 2) < ret.Length
                 && ret[i] == '[' && ret[i + 1] == '-' && ret[i + 2] == ']')
             {
                 // 仅仅在没有开始范围的时候才需要替换。
