@@ -117,19 +117,19 @@ public class SystemSettingUIBehavior : UIBehavior
     /// </summary>
     public void OnBtnRandomName()
     {
-        var table = Table_RandomName.getListByType(1);
-        List<Table_RandomName> table1;
+        var familyNames = Table_RandomName.getListByType(1);
+        List<Table_RandomName> givenNames;
         if (MaleToggle.value)
         {
-            table1 = Table_RandomName.getListByType(3);
+            givenNames = Table_RandomName.getListByType(3);
         }
         else
         {
-            table1 = Table_RandomName.getListByType(2);
+            givenNames = Table_RandomName.getListByType(2);
         }
 
-        NameInput.value = table[UnityEngine.Random.Range(0, table.Count)].Name;
-        NameInput.value += table1[UnityEngine.Random.Range(0, table1.Count)].Name;
+        NameInput.value = familyNames[UnityEngine.Random.Range(0, familyNames.Count)].Name;
+        NameInput.value += givenNames[UnityEngine.Random.Range(0, givenNames.Count)].Name;
 
         preRandomName = NameInput.value;
     }
